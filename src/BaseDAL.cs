@@ -21,9 +21,6 @@ namespace Selneza.Asp.BL.Base
             SqlHelper.Execute(ConfigUtil.ConnectionString, spName, values, false, null);
         }
 
-        /// <summary>
-        /// With bReturnValue false, slot 0 of oPrms is the procedure's first parameter.
-        /// </summary>
         protected void SetData(string spName, object[] values, bool bReturnValue, out IDataParameterCollection oPrms)
         {
             oPrms = SqlHelper.Execute(ConfigUtil.ConnectionString, spName, values, bReturnValue, null);

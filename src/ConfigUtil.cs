@@ -2,13 +2,10 @@ using System.Configuration;
 
 namespace Selneza.Asp.BL.Base.Util
 {
-    /// <summary>
-    /// Reads the application's configuration.
-    /// </summary>
     public static class ConfigUtil
     {
         /// <summary>
-        /// The connection string named DB.
+        /// The connection string named DB in the application's configuration.
         /// </summary>
         public static string ConnectionString
         {

@@ -4,14 +4,10 @@ using System.Data.SqlClient;
 
 namespace Selneza.Asp.DL
 {
-    /// <summary>
-    /// Runs one stored procedure, its values given by position.
-    /// </summary>
     public static class SqlHelper
     {
         /// <summary>
-        /// Fills oDt, when given, with the procedure's rows; hands back its parameters, @RETURN_VALUE
-        /// first only when bReturnValue asks for it.
+        /// Runs one stored procedure, values by position; fills oDt when given.
         /// </summary>
         public static IDataParameterCollection Execute(string connectionString, string spName, object[] values, bool bReturnValue, DataTable oDt)
         {
@@ -21,17 +17,13 @@ namespace Selneza.Asp.DL
                 oCmd.CommandType = CommandType.StoredProcedure;
                 oConn.Open();
                 SqlCommandBuilder.DeriveParameters(oCmd);
+                for (int i = 0; i < values.Length; i++)
+                {
+                    oCmd.Parameters[i + 1].Value = values[i] ?? DBNull.Value;
+                }
                 if (!bReturnValue)
                 {
                     oCmd.Parameters.RemoveAt(0);
-                }
-                int iValue = 0;
-                foreach (SqlParameter oPrm in oCmd.Parameters)
-                {
-                    if (oPrm.Direction != ParameterDirection.ReturnValue)
-                    {
-                        oPrm.Value = values[iValue++] ?? DBNull.Value;
-                    }
                 }
                 if (oDt == null)
                 {

@@ -1,6 +1,6 @@
-// Stand-in for SQL Server: the System.Data.SqlClient members that this project calls, on SQLite
-// (Microsoft.Data.Sqlite). A CREATE PROCEDURE text is kept in a table of the database; a stored
-// procedure runs its body statement by statement, SELECT @X = ... setting its parameter @X.
+// Stand-in for SQL Server: the System.Data.SqlClient members that this project calls, on SQLite. A CREATE
+// PROCEDURE text is kept in a table; a procedure runs statement by statement, SELECT @X = ... setting @X,
+// and hands back its last other SELECT.
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Text.RegularExpressions;
@@ -8,9 +8,6 @@ using Microsoft.Data.Sqlite;
 
 namespace System.Data.Sql
 {
-    /// <summary>
-    /// Lets the namespace be named.
-    /// </summary>
     public class SqlNotificationRequest
     {
     }
@@ -18,12 +15,9 @@ namespace System.Data.Sql
 
 namespace System.Data.SqlClient
 {
-    /// <summary>
-    /// Without pooling, an in-memory database lives only while a connection to it stays open.
-    /// </summary>
     public class SqlConnection : SqliteConnection
     {
-        public SqlConnection(string connectionString) : base(connectionString + ";Pooling=False")
+        public SqlConnection(string connectionString) : base(connectionString)
         {
         }
     }
@@ -63,22 +57,11 @@ namespace System.Data.SqlClient
             return oCmd.ExecuteNonQuery();
         }
 
-        /// <summary>
-        /// Hands back the rows of the procedure's last SELECT that sets no parameter.
-        /// </summary>
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
-            if (CommandType != CommandType.StoredProcedure)
-            {
-                return base.ExecuteDbDataReader(behavior);
-            }
             SqliteDataReader oResult = null;
-            foreach (string sStatement in Procedure().Groups[3].Value.Split(';'))
+            foreach (string sStatement in Procedure().Groups[3].Value.Trim().TrimEnd(';').Split(';'))
             {
-                if (sStatement.Trim() == "")
-                {
-                    continue;
-                }
                 List<string> oNames = new List<string>();
                 string sSql = !Regex.IsMatch(sStatement, @"^\s*SELECT\s+@", RegexOptions.IgnoreCase) ? sStatement
                     : Regex.Replace(sStatement, @"(@\w+)\s*=", oMatch => { oNames.Add(oMatch.Groups[1].Value); return ""; });
@@ -107,7 +90,7 @@ namespace System.Data.SqlClient
         }
 
         /// <summary>
-        /// The kept text of the named procedure: groups 1 to 3 are its name, parameters and body.
+        /// Groups 1 to 3: the kept procedure's name, parameters and body.
         /// </summary>
         internal Match Procedure()
         {
